@@ -1,0 +1,17 @@
+using System;
+
+namespace AppodealAds.Unity.Common
+{
+    public interface INonSkippableVideoAdListener
+    {
+        void onNonSkippableVideoLoaded();
+
+        void onNonSkippableVideoFailedToLoad();
+
+        void onNonSkippableVideoShown();
+
+        void onNonSkippableVideoFinished();
+
+        void onNonSkippableVideoClosed(Boolean finished);
+    }
+}
