@@ -73,6 +73,7 @@ public class GameEngine : MonoBehaviour, IRewardedVideoAdListener
 		isGameRunning = true;
 		// 600 seconds.
 		time = 60 * 10;
+		counter = 0;
 		score = 0;
 		scaleCounter = 0;
 		UI.instance.setScoreText(score);
