@@ -92,6 +92,7 @@ public class GameEngine : MonoBehaviour, IRewardedVideoAdListener
 		{
 			scaleCounter = 0;
 			player.transform.localScale = new Vector3(player.transform.localScale.x * 1.1f, 1, player.transform.localScale.z * 1.1f);
+			Camera.instance.up();
 		}
 
 		UI.instance.setScoreText(score);

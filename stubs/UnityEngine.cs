@@ -211,15 +211,66 @@ namespace UnityEngine
 
 	public static class Physics
 	{
+		static HashSet<(SphereCollider, SphereCollider)> touching = new HashSet<(SphereCollider, SphereCollider)>();
+
+		static Vector3 cross(Vector3 a, Vector3 b) => new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
+		static float dot(Vector3 a, Vector3 b) => a.x * b.x + a.y * b.y + a.z * b.z;
+		static float radius(SphereCollider c) => c.radius * new[] { c.transform.lossyScale.x, c.transform.lossyScale.y, c.transform.lossyScale.z }.Max();
+
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance)
 		{
-			hit = new RaycastHit();
-			return false;
+			hit = new RaycastHit { distance = maxDistance };
+			foreach (var g in Engine.active().Where(g => g.GetComponent<MeshCollider>()))
+			{
+				Mesh mesh = g.GetComponent<MeshFilter>().mesh;
+				Vector3 local = origin - g.transform.position;
+				int[] t = mesh.triangles;
+				for (int i = 0; i < t.Length; i += 3)
+				{
+					// Moller-Trumbore: where the ray crosses the triangle, in the triangle's own coordinates u and v.
+					Vector3 a = mesh.vertices[t[i]], e1 = mesh.vertices[t[i + 1]] - a, e2 = mesh.vertices[t[i + 2]] - a, s = local - a, p = cross(direction, e2);
+					float det = dot(e1, p), u = dot(s, p) / det;
+					if (det == 0 || u < 0 || u > 1)
+						continue;
+					Vector3 q = cross(s, e1);
+					float v = dot(direction, q) / det, distance = dot(e2, q) / det;
+					if (v >= 0 && u + v <= 1 && distance >= 0 && distance <= hit.distance)
+						hit = new RaycastHit { transform = g.transform, triangleIndex = i / 3, distance = distance };
+				}
+			}
+			return hit.transform != null;
 		}
 
 		internal static void step()
 		{
+			var objects = Engine.active();
+			foreach (var body in objects.Select(g => g.GetComponent<Rigidbody>()).Where(b => b && (b.useGravity || b.velocity.y != 0)))
+			{
+				if (Raycast(body.transform.position, Vector3.down, out _, radius(body.GetComponent<SphereCollider>())))
+					body.velocity = Vector3.zero;
+				else if (body.useGravity)
+					body.velocity.y -= 9.81f * Time.deltaTime;
+				body.transform.position += body.velocity * Time.deltaTime;
+			}
+
+			var colliders = objects.Select(g => g.GetComponent<SphereCollider>()).Where(c => c).ToList();
+			for (int i = 0; i < colliders.Count; i++)
+				for (int j = i + 1; j < colliders.Count; j++)
+				{
+					SphereCollider a = colliders[i], b = colliders[j];
+					if (!(a.isTrigger || b.isTrigger) || !(a.GetComponent<Rigidbody>() || b.GetComponent<Rigidbody>()))
+						continue;
+					Vector3 d = a.transform.position - b.transform.position;
+					bool overlap = dot(d, d) < (radius(a) + radius(b)) * (radius(a) + radius(b));
+					if (overlap ? !touching.Add((a, b)) : !touching.Remove((a, b)))
+						continue;
+					string message = overlap ? "OnTriggerEnter" : "OnTriggerExit";
+					a.gameObject.send(message, b);
+					b.gameObject.send(message, a);
+				}
 		}
+
+		internal static void clear() => touching.Clear();
 	}
 
 	// The stand-in's own loop: what the engine does in each frame and when the window gains focus.
@@ -279,6 +330,7 @@ namespace UnityEngine.SceneManagement
 			foreach (var g in Engine.objects)
 				g.destroyed = true;
 			Engine.objects.Clear();
+			Physics.clear();
 			active.name = name;
 			scenes[name]();
 		}
