@@ -261,7 +261,8 @@ namespace UnityEngine
 					if (!(a.isTrigger || b.isTrigger) || !(a.GetComponent<Rigidbody>() || b.GetComponent<Rigidbody>()))
 						continue;
 					Vector3 d = a.transform.position - b.transform.position;
-					bool overlap = dot(d, d) < (radius(a) + radius(b)) * (radius(a) + radius(b));
+					float reach = radius(a) + radius(b);
+					bool overlap = dot(d, d) < reach * reach;
 					if (overlap ? !touching.Add((a, b)) : !touching.Remove((a, b)))
 						continue;
 					string message = overlap ? "OnTriggerEnter" : "OnTriggerExit";
