@@ -10,10 +10,12 @@ public class Leviosa : MonoBehaviour
 		// The ray goes straight down from this object with no distance limit.
 		if (Physics.Raycast(transform.position, transform.TransformDirection(Vector3.down), out hit, Mathf.Infinity))
 		{
-			mf = hit.transform.GetComponent<MeshFilter>().mesh;
+			MeshFilter filter = hit.transform.GetComponent<MeshFilter>();
+			mf = filter ? filter.mesh : null;
 			other = hit.transform;
 
-			if (mf)
+			// triangleIndex is -1 where the collider hit is not a MeshCollider.
+			if (mf && hit.triangleIndex >= 0)
 			{
 				// The collider is removed before editing and added again after, so it is rebuilt
 				// from the changed mesh.
