@@ -3,7 +3,7 @@ using UnityEngine;
 public class Leviosa : MonoBehaviour
 {
 	Transform other;
-	Mesh mf;
+	Mesh mesh;
 	void Update()
 	{
 		RaycastHit hit;
@@ -11,11 +11,11 @@ public class Leviosa : MonoBehaviour
 		if (Physics.Raycast(transform.position, transform.TransformDirection(Vector3.down), out hit, Mathf.Infinity))
 		{
 			MeshFilter filter = hit.transform.GetComponent<MeshFilter>();
-			mf = filter ? filter.mesh : null;
+			mesh = filter ? filter.mesh : null;
 			other = hit.transform;
 
 			// triangleIndex is -1 where the collider hit is not a MeshCollider.
-			if (mf && hit.triangleIndex >= 0)
+			if (mesh && hit.triangleIndex >= 0)
 			{
 				// The collider is removed before editing and added again after, so it is rebuilt
 				// from the changed mesh.
@@ -27,13 +27,12 @@ public class Leviosa : MonoBehaviour
 
 	void deleteTri(int index)
 	{
-		Mesh mf1 = mf;
-		int[] tr = mf1.triangles;
+		int[] tr = mesh.triangles;
 		// One triangle is three indices, so the new array is three shorter.
-		int[] newarray = new int[mf1.triangles.Length - 3];
+		int[] newarray = new int[mesh.triangles.Length - 3];
 		int counter = 0;
 		int i = 0;
-		while (i < mf1.triangles.Length)
+		while (i < mesh.triangles.Length)
 		{
 			// Indices index*3 to index*3+2 belong to the hit triangle and are skipped. The bounds
 			// checks keep writes inside both arrays.
@@ -58,7 +57,7 @@ public class Leviosa : MonoBehaviour
 			else
 				i += 3;
 		}
-		mf1.triangles = newarray;
+		mesh.triangles = newarray;
 		other.gameObject.AddComponent<MeshCollider>();
 	}
 
