@@ -61,12 +61,12 @@ public class GameEngine : MonoBehaviour, IRewardedVideoAdListener
 		}
 	}
 
-	void startGame(bool x2)
+	void startGame(bool bigger)
 	{
 		// Reset first so a second start does not multiply an already grown scale.
 		player.transform.localScale = Vector3.one;
 
-		if(x2)
+		if(bigger)
 			player.transform.localScale = new Vector3(player.transform.localScale.x * 1.5f, 1, player.transform.localScale.z * 1.5f);
 
 		UI.instance.showGame();
@@ -148,7 +148,7 @@ public class GameEngine : MonoBehaviour, IRewardedVideoAdListener
 		print("Video shown");
 	}
 
-	public void onRewardedVideoClosed(bool b)
+	public void onRewardedVideoClosed(bool finished)
 	{
 		print("Video closed");
 	}
