@@ -21,8 +21,7 @@ public class Player : MonoBehaviour
             holding = true;
         }
         if (holding) {
-            Vector3 slided = Vector3.zero;
-            slided = Input.mousePosition - tPos;
+            Vector3 slided = Input.mousePosition - tPos;
             Vector3 t = transform.position + new Vector3(slided.x * 0.00025f, 0, slided.y * 0.00025f);
             if (t.x > 20) {
                 t.x = 20;
